@@ -39,23 +39,10 @@ namespace Mrx.Plugin
             return lastId;
         }
 
-        public static unsafe UInt64 CreatePline(ref Point points, int count, bool closed)
+        static unsafe List<T> Read<T>(ref T first, int count) where T : unmanaged
         {
-            var list = new List<Point>();
-            fixed (Point* p = &points)
-            {
-                for (int i = 0; i < count; i++)
-                {
-                    list.Add(p[i]);
-                }
-            }
-            return Add(list);
-        }
-
-        static unsafe List<UInt64> ReadIds(ref UInt64 ids, int count)
-        {
-            var list = new List<UInt64>();
-            fixed (UInt64* p = &ids)
+            var list = new List<T>();
+            fixed (T* p = &first)
             {
                 for (int i = 0; i < count; i++)
                 {
@@ -65,15 +52,20 @@ namespace Mrx.Plugin
             return list;
         }
 
+        public static UInt64 CreatePline(ref Point points, int count, bool closed)
+        {
+            return Add(Read(ref points, count));
+        }
+
         public static UInt64 LoftSolid(ref UInt64 ids, int count)
         {
-            return Add(ReadIds(ref ids, count).SelectMany(id => Objects[id].Vertices).ToList());
+            return Add(Read(ref ids, count).SelectMany(id => Objects[id].Vertices));
         }
 
         public static UInt64 BoolUnion(ref UInt64 ids, int count)
         {
-            var solids = ReadIds(ref ids, count);
-            UInt64 id = Add(solids.SelectMany(s => Objects[s].Vertices).ToList());
+            var solids = Read(ref ids, count);
+            UInt64 id = Add(solids.SelectMany(s => Objects[s].Vertices));
             solids.ForEach(s => Objects.Remove(s));
             return id;
         }
