@@ -122,18 +122,18 @@ namespace DrawMethod_BBT_Z_BQ_R_N
                 UInt64 tempPt2 = CCreateObject.CreatePline(ref tempPoints2[0], tempPoints2.Length, true);
                 UInt64 tempPt3 = CCreateObject.CreatePline(ref tempPoints3[0], tempPoints3.Length, true);
 
-                UInt64[] temps03 = new UInt64[] { tempPt0, tempPt1 };
-                UInt64[] temps12 = new UInt64[] { tempPt2, tempPt3 };
+                UInt64[] temps01 = new UInt64[] { tempPt0, tempPt1 };
+                UInt64[] temps23 = new UInt64[] { tempPt2, tempPt3 };
                 // Each loft joins two outlines of equal vertex count and order. Changing the
                 // vertex order in one array twists the solid.
-                UInt64 Solit03 = CCreateObject.LoftSolid(ref temps03[0], temps03.Length);
-                UInt64 Solit12 = CCreateObject.LoftSolid(ref temps12[0], temps12.Length);
+                UInt64 Solid01 = CCreateObject.LoftSolid(ref temps01[0], temps01.Length);
+                UInt64 Solid23 = CCreateObject.LoftSolid(ref temps23[0], temps23.Length);
 
-                UInt64[] temps = new UInt64[] { Solit03, Solit12};
+                UInt64[] temps = new UInt64[] { Solid01, Solid23};
                 // The solid from lofting outlines 2 and 3 overlaps the solid from lofting outlines
                 // 0 and 1, and the union merges them into one object that receives the transform,
                 // XData and colour.
-                UInt64 SolitAll = CCreateObject.BoolUnion(ref temps[0], temps.Length);
+                UInt64 SolidAll = CCreateObject.BoolUnion(ref temps[0], temps.Length);
 
                 // The outlines are deleted only after lofting, since the lofts read them.
                 CCreateObject.ObjectDelete(tempPt0);
@@ -142,22 +142,22 @@ namespace DrawMethod_BBT_Z_BQ_R_N
                 CCreateObject.ObjectDelete(tempPt3);
                 // The rotation comes before the move, so the solid turns about the origin and then
                 // shifts to the target point.
-                CCreateObject.ObjectTransform_Z(SolitAll, beipianjiao);
-                CCreateObject.ObjectMove(SolitAll, new Mrx.Plugin.Point(0, 0, 0), new Mrx.Plugin.Point(Yt, Xt, Zt));
+                CCreateObject.ObjectTransform_Z(SolidAll, beipianjiao);
+                CCreateObject.ObjectMove(SolidAll, new Mrx.Plugin.Point(0, 0, 0), new Mrx.Plugin.Point(Yt, Xt, Zt));
                 foreach (var item in s)
                 {
-                    Tools.AddXData(SolitAll, item.Key, item.Value);
+                    Tools.AddXData(SolidAll, item.Key, item.Value);
                 }
                 // Numeric parameters are stored as text with the current culture's ToString
                 // format.
                 foreach (var item in d)
                 {
-                    Tools.AddXData(SolitAll, item.Key, item.Value.ToString());
+                    Tools.AddXData(SolidAll, item.Key, item.Value.ToString());
                 }
                 // A missing "color" key throws. Both colour names and #RRGGBB strings are
                 // accepted.
                 var tempColor = (Color)new WebColorConverter().ConvertFromString(s["color"]);
-                Mrx.Plugin.Tools.SetObjectColor(SolitAll, Convert.ToInt32(tempColor.R), Convert.ToInt32(tempColor.G), Convert.ToInt32(tempColor.B));
+                Mrx.Plugin.Tools.SetObjectColor(SolidAll, Convert.ToInt32(tempColor.R), Convert.ToInt32(tempColor.G), Convert.ToInt32(tempColor.B));
             });
         }
     }
