@@ -157,7 +157,7 @@ namespace DrawMethod_BBT_Z_BQ_R_N
                 // A missing "color" key throws. Both colour names and #RRGGBB strings are
                 // accepted.
                 var tempColor = (Color)new WebColorConverter().ConvertFromString(s["color"]);
-                Mrx.Plugin.Tools.SetObjectColor(SolidAll, Convert.ToInt32(tempColor.R), Convert.ToInt32(tempColor.G), Convert.ToInt32(tempColor.B));
+                Tools.SetObjectColor(SolidAll, tempColor.R, tempColor.G, tempColor.B);
             });
         }
     }
